@@ -97,7 +97,8 @@ namespace WindowsFormsApplication1
                     this.textBox2.Text = message;
                     return;
                 // Each part reads exactly 10000 bytes, matching the sender's 10000 writebyte
-                // calls. Parts accumulate in file across ticks until CLIENT_ENDFILE arrives.
+                // calls. Parts accumulate in file across ticks until CLIENT_ENDFILE arrives, which
+                // saves them without the zero padding of the last part.
                 case CLIENT_GET_FILE_PART:
                     char[] arq = new char[10024];
                     for (int i = 0; i < 10000; i++)
@@ -108,6 +109,7 @@ namespace WindowsFormsApplication1
                     counts = counts + 1;
                     break;
                 case CLIENT_ENDFILE:
+                    file = file.TrimEnd('\0');
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         using (FileStream fs = File.Create(saveFileDialog1.FileName))
@@ -146,12 +148,13 @@ namespace WindowsFormsApplication1
                 StreamReader read = new StreamReader(openFileDialog1.FileName);
                 while (!read.EndOfStream)
                 {
-                    read.ReadBlock(arq, 0, 10000);
+                    int filled = read.ReadBlock(arq, 0, 10000);
+                    Array.Clear(arq, filled, 10000 - filled);
                     s39Dll._clearbuffer(localBuffer);
                     s39Dll._writeint(CLIENT_SEND_FILE_PART, localBuffer);
                     s39Dll._writestring(textBox3.Text, localBuffer);
-                    // All 10000 slots are always written, whatever ReadBlock filled, so every part
-                    // has the fixed size the receiver expects.
+                    // All 10000 slots are written, the ones ReadBlock did not fill as zeros, so every
+                    // part has the fixed size the receiver expects.
                     for (int i = 0; i < 10000; i++)
                     {
                         s39Dll._writebyte(arq[i], localBuffer);
