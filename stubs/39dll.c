@@ -99,14 +99,17 @@ double readint(double buffid)
     return v;
 }
 
-/* Mono frees the string it is handed, so this returns a fresh copy. */
+/* The string stays in this library's own memory until the next call; the caller copies it. */
 char *readstring(double buffid)
 {
+    static char *s;
+    static size_t cap;
     buffer *b = buf(buffid);
     size_t n = 0;
     while (b->pos + n < b->len && b->data[b->pos + n])
         n++;
-    char *s = malloc(n + 1);
+    if (n + 1 > cap)
+        s = realloc(s, cap = n + 1);
     memcpy(s, b->data + b->pos, n);
     s[n] = 0;
     b->pos += n;

@@ -1,10 +1,12 @@
+using System;
 using System.Runtime.InteropServices;
 
 namespace WindowsFormsApplication1.classes
 {
     /// <summary>
     /// Thin binding over the native library. Each export is declared twice: once as a static extern
-    /// and once as an underscore-prefixed instance wrapper that forwards it unchanged. Every number
+    /// and once as an underscore-prefixed instance wrapper that forwards it unchanged, but for a
+    /// returned string, which the wrapper copies out of the native pointer. Every number
     /// crosses the boundary as a double in both directions. That includes socket, buffer and file
     /// ids, so keep them as double rather than narrowing to int.
     /// </summary>
@@ -30,10 +32,11 @@ namespace WindowsFormsApplication1.classes
         public static extern double tcpaccept(double sockid,double mode);
         /// <summary>
         /// No CharSet is set, so strings in both directions use the default ANSI marshaling.
-        /// Returned strings arrive as managed copies of the native result.
+        /// A returned string stays in the library's own memory, so it comes back as a pointer that
+        /// the wrapper copies with PtrToStringAnsi and nothing frees.
         /// </summary>
         [DllImport("39dll.dll", EntryPoint = "tcpip")]
-        public static extern string tcpip(double sockid);
+        public static extern IntPtr tcpip(double sockid);
         [DllImport("39dll.dll", EntryPoint = "setnagle")]
         public static extern double setnagle(double sockid,double value);
         [DllImport("39dll.dll", EntryPoint = "tcpconnected")]
@@ -57,7 +60,7 @@ namespace WindowsFormsApplication1.classes
         [DllImport("39dll.dll", EntryPoint = "setformat")]
         public static extern double setformat(double sockid,double mode,string sep);
         [DllImport("39dll.dll", EntryPoint = "lastinIP")]
-        public static extern string lastinIP();
+        public static extern IntPtr lastinIP();
         [DllImport("39dll.dll", EntryPoint = "lastinPort")]
         public static extern double lastinPort();
         [DllImport("39dll.dll", EntryPoint = "setsync")]
@@ -67,7 +70,7 @@ namespace WindowsFormsApplication1.classes
         [DllImport("39dll.dll", EntryPoint = "socklasterror")]
         public static extern double socklasterror(double sockid);
         [DllImport("39dll.dll", EntryPoint = "myhost")]
-        public static extern string myhost();
+        public static extern IntPtr myhost();
         [DllImport("39dll.dll", EntryPoint = "compareip")]
         public static extern double compareip(string ip,string mask);
         [DllImport("39dll.dll", EntryPoint = "sockexit")]
@@ -77,7 +80,7 @@ namespace WindowsFormsApplication1.classes
         public static extern double sockstart();
 
         [DllImport("39dll.dll", EntryPoint = "hostip")]
-        public static extern string hostip(string host);
+        public static extern IntPtr hostip(string host);
         [DllImport("39dll.dll", EntryPoint = "getsocketid")]
         public static extern double getsocketid(double sockid);
         //buffer
@@ -128,9 +131,9 @@ namespace WindowsFormsApplication1.classes
         /// mapping may not come back as their original values.
         /// </summary>
         [DllImport("39dll.dll", EntryPoint = "readchars")]
-        public static extern string readchars(double len,double buffid);
+        public static extern IntPtr readchars(double len,double buffid);
         [DllImport("39dll.dll", EntryPoint = "readstring")]
-        public static extern string readstring(double buffid);
+        public static extern IntPtr readstring(double buffid);
         /// <summary>
         /// FormChat clears before writing each outgoing message and after handling each incoming
         /// one. This keeps one message per buffer.
@@ -144,7 +147,7 @@ namespace WindowsFormsApplication1.classes
         [DllImport("39dll.dll", EntryPoint = "createbuffer")]
         public static extern double createbuffer();
         [DllImport("39dll.dll", EntryPoint = "readsep")]
-        public static extern string readsep(string sep,double buffid);
+        public static extern IntPtr readsep(string sep,double buffid);
         [DllImport("39dll.dll", EntryPoint = "getpos")]
         public static extern double getpos(double pos,double buffid);
         [DllImport("39dll.dll", EntryPoint = "buffsize")]
@@ -161,11 +164,11 @@ namespace WindowsFormsApplication1.classes
         public static extern double copybuffer2(double destinationid,double start,
             double len, double sourceid);
         [DllImport("39dll.dll", EntryPoint = "getmacaddress")]
-        public static extern string getmacaddress();
+        public static extern IntPtr getmacaddress();
         [DllImport("39dll.dll", EntryPoint = "md5string")]
-        public static extern string md5string(string str);
+        public static extern IntPtr md5string(string str);
         [DllImport("39dll.dll", EntryPoint = "md5buffer")]
-        public static extern string md5buffer(double buffid);
+        public static extern IntPtr md5buffer(double buffid);
         [DllImport("39dll.dll", EntryPoint = "bufferencrypt")]
         public static extern double bufferencrypt(string pass,double buffid);
 
@@ -201,7 +204,7 @@ namespace WindowsFormsApplication1.classes
         [DllImport("39dll.dll", EntryPoint = "iptouint")]
         public static extern double iptouint(string ip);
         [DllImport("39dll.dll", EntryPoint = "uinttoip")]
-        public static extern string uinttoip(double ip);
+        public static extern IntPtr uinttoip(double ip);
 
         /// <summary>
         /// Constructing an instance is what runs dllInit. Calling the underscore wrappers needs an
@@ -213,7 +216,7 @@ namespace WindowsFormsApplication1.classes
         }
 
         /// <summary>
-        /// The socket wrappers add no validation, conversion or error handling. Results and failure
+        /// The socket wrappers add no validation or error handling. Results and failure
         /// values come straight from the native call.
         /// </summary>
         public double _tcpconnect(string szPartName,double iPort,double iMode)
@@ -230,7 +233,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _tcpip(double sockid)
         {
-            return tcpip(sockid);
+            return Marshal.PtrToStringAnsi(tcpip(sockid));
         }
         public double _setnagle(double sockid,double value)
         {
@@ -262,7 +265,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _lastinIP()
         {
-            return lastinIP();
+            return Marshal.PtrToStringAnsi(lastinIP());
         }
         public double _lastinPort()
         {
@@ -282,7 +285,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _myhost()
         {
-            return myhost();
+            return Marshal.PtrToStringAnsi(myhost());
         }
         public double _compareip(string ip,string mask)
         {
@@ -298,7 +301,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _hostip(string host)
         {
-            return hostip(host);
+            return Marshal.PtrToStringAnsi(hostip(host));
         }
         public double _getsocketid(double sockid)
         {
@@ -377,11 +380,11 @@ namespace WindowsFormsApplication1.classes
         /// </summary>
         public string _readchars(double len,double buffid)
         {
-            return readchars(len,buffid);
+            return Marshal.PtrToStringAnsi(readchars(len,buffid));
         }
         public string _readstring(double buffid)
         {
-            return readstring(buffid);
+            return Marshal.PtrToStringAnsi(readstring(buffid));
         }
         public double _clearbuffer(double buffid)
         {
@@ -393,7 +396,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _readsep(string sep,double buffid)
         {
-            return readsep(sep,buffid);
+            return Marshal.PtrToStringAnsi(readsep(sep,buffid));
         }
         public double _getpos(double pos,double buffid)
         {
@@ -426,15 +429,15 @@ namespace WindowsFormsApplication1.classes
         }
         public string _getmacaddress()
         {
-            return getmacaddress();
+            return Marshal.PtrToStringAnsi(getmacaddress());
         }
         public string _md5string(string str)
         {
-            return md5string(str);
+            return Marshal.PtrToStringAnsi(md5string(str));
         }
         public string _md5buffer(double buffid)
         {
-            return md5buffer(buffid);
+            return Marshal.PtrToStringAnsi(md5buffer(buffid));
         }
         public double _bufferencrypt(string pass,double buffid)
         {
@@ -496,7 +499,7 @@ namespace WindowsFormsApplication1.classes
         }
         public string _uinttoip(double ip)
         {
-            return uinttoip(ip);
+            return Marshal.PtrToStringAnsi(uinttoip(ip));
         }
     }
 }
