@@ -116,6 +116,7 @@ namespace WindowsFormsApplication1
                     if (to == null)
                         break;
                     StartMessage(FormChat.CLIENT_ENDFILE);
+                    s39Dll._writeint(s39Dll._readint(bufferId), serverBuffer);
                     SendTo(to);
                     break;
                 case FormChat.ACCEPT_CLIENT:

@@ -98,7 +98,7 @@ namespace WindowsFormsApplication1
                     return;
                 // Each part reads exactly 10000 bytes, matching the sender's 10000 writebyte
                 // calls. Parts accumulate in file across ticks until CLIENT_ENDFILE arrives, which
-                // saves them without the zero padding of the last part.
+                // saves them cut to the file's length it carries, without the last part's padding.
                 case CLIENT_GET_FILE_PART:
                     char[] arq = new char[10024];
                     for (int i = 0; i < 10000; i++)
@@ -109,7 +109,7 @@ namespace WindowsFormsApplication1
                     counts = counts + 1;
                     break;
                 case CLIENT_ENDFILE:
-                    file = file.TrimEnd('\0');
+                    file = file.Substring(0, (int)s39Dll._readint(bufferId));
                     if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                     {
                         using (FileStream fs = File.Create(saveFileDialog1.FileName))
@@ -143,17 +143,17 @@ namespace WindowsFormsApplication1
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                char[] arq = new char[10001];
+                byte[] arq = new byte[10001];
                 int count = 0;
-                StreamReader read = new StreamReader(openFileDialog1.FileName);
-                while (!read.EndOfStream)
+                FileStream read = File.OpenRead(openFileDialog1.FileName);
+                while (read.Position < read.Length)
                 {
-                    int filled = read.ReadBlock(arq, 0, 10000);
+                    int filled = read.Read(arq, 0, 10000);
                     Array.Clear(arq, filled, 10000 - filled);
                     s39Dll._clearbuffer(localBuffer);
                     s39Dll._writeint(CLIENT_SEND_FILE_PART, localBuffer);
                     s39Dll._writestring(textBox3.Text, localBuffer);
-                    // All 10000 slots are written, the ones ReadBlock did not fill as zeros, so every
+                    // All 10000 slots are written, the ones Read did not fill as zeros, so every
                     // part has the fixed size the receiver expects.
                     for (int i = 0; i < 10000; i++)
                     {
@@ -161,7 +161,7 @@ namespace WindowsFormsApplication1
                     }
                     count++;
                     s39Dll._sendmessage(server, ip, Convert.ToDouble(port), localBuffer);
-                    // Blocks the UI thread. A 25000-character file makes 3 parts, so about 900 ms
+                    // Blocks the UI thread. A 25000-byte file makes 3 parts, so about 900 ms
                     // of waits, plus 300 ms before the end marker.
                     System.Threading.Thread.Sleep(300);
                 }
@@ -169,6 +169,7 @@ namespace WindowsFormsApplication1
                 s39Dll._clearbuffer(localBuffer);
                 s39Dll._writeint(CLIENT_ENDFILE, localBuffer);
                 s39Dll._writestring(textBox3.Text, localBuffer);
+                s39Dll._writeint(read.Length, localBuffer);
 
                 s39Dll._sendmessage(server, ip, Convert.ToDouble(port), localBuffer);
 

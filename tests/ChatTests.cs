@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -74,6 +75,11 @@ public class ChatTests
         return (string)typeof(FormChat).GetField("file", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
     }
 
+    static FileDialog Dialog(FormChat chat, string name)
+    {
+        return (FileDialog)typeof(FormChat).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
+    }
+
     /// <summary>
     /// Sends one file part in the layout FormChat.button1_Click_1 writes, without its file dialog.
     /// </summary>
@@ -132,6 +138,38 @@ public class ChatTests
         WaitFor(() => ReceivedFile(bob).Length > 0);
         Assert.Equal(new string('b', 10000), ReceivedFile(bob));
         Assert.Equal("", ReceivedFile(alice));
+    }
+
+    /// <summary>
+    /// A file of every byte value, not a multiple of a part and ending in a zero byte, sent with
+    /// "send file" through both file dialogs, each answered with its preset file name.
+    /// </summary>
+    [Fact]
+    public void FileArrivesByteForByte()
+    {
+        Form1 host = Host("6606");
+        FormChat alice = Connect(host);
+        FormChat bob = Connect("6606");
+        WaitFor(() => host.clients.Count == 2);
+        SetNick(bob, "bob");
+        WaitFor(() => host.clients[1].name == "bob");
+        byte[] sent = Enumerable.Range(0, 10241).Select(i => (byte)i).ToArray();
+        string from = Path.GetTempFileName(), to = from + ".received";
+        File.WriteAllBytes(from, sent);
+        Dialog(alice, "openFileDialog1").FileName = from;
+        Dialog(bob, "saveFileDialog1").FileName = to;
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+        answer.Tick += delegate
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                dialog.AcceptButton.PerformClick();
+        };
+        answer.Start();
+        Control<TextBox>(alice, "textBox3").Text = "bob";
+        Control<Button>(alice, "button1").PerformClick();
+        WaitFor(() => File.Exists(to));
+        answer.Stop();
+        Assert.Equal(sent, File.ReadAllBytes(to));
     }
 
     [Fact]

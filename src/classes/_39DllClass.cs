@@ -310,8 +310,8 @@ namespace WindowsFormsApplication1.classes
         //buffer
         public double _writebyte(double val,double buffid)
         {
-            // A char argument widens implicitly to double here. FormChat relies on this when it
-            // passes each char of a file chunk.
+            // A byte argument widens implicitly to double here. FormChat relies on this when it
+            // passes each byte of a file chunk.
             return writebyte(val,buffid);
         }
         public double _writeshort(double val,double buffid)
