@@ -154,7 +154,9 @@ public class ChatTests
         SetNick(bob, "bob");
         WaitFor(() => host.clients[1].name == "bob");
         byte[] sent = Enumerable.Range(0, 10241).Select(i => (byte)i).ToArray();
-        string from = Path.GetTempFileName(), to = from + ".received";
+        // A folder of its own: Mono's dialog can hang on Open while it makes thumbnails of images.
+        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+        string from = Path.Combine(folder, "sent"), to = Path.Combine(folder, "received");
         File.WriteAllBytes(from, sent);
         Dialog(alice, "openFileDialog1").FileName = from;
         Dialog(bob, "saveFileDialog1").FileName = to;
