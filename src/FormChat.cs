@@ -104,8 +104,8 @@ namespace WindowsFormsApplication1
                     for (int i = 0; i < 10000; i++)
                     {
                         arq[i] = (char)s39Dll._readbyte(bufferId);
-                        file = file + arq[i];
                     }
+                    file = file + new string(arq, 0, 10000);
                     counts = counts + 1;
                     break;
                 case CLIENT_ENDFILE:

@@ -134,9 +134,11 @@ public class ChatTests
         WaitFor(() => host.clients.Count == 2);
         SetNick(bob, "bob");
         SendFilePart(alice, "nobody", 'x');
-        SendFilePart(alice, "bob", 'b');
-        WaitFor(() => ReceivedFile(bob).Length > 0);
-        Assert.Equal(new string('b', 10000), ReceivedFile(bob));
+        // 20 parts, one a tick, take about 2 s; copying the whole file for each byte took 17 s.
+        for (int part = 0; part < 20; part++)
+            SendFilePart(alice, "bob", 'b');
+        WaitFor(() => ReceivedFile(bob).Length == 200000);
+        Assert.Equal(new string('b', 200000), ReceivedFile(bob));
         Assert.Equal("", ReceivedFile(alice));
     }
 
