@@ -70,14 +70,14 @@ public class ChatTests
         return Control<RichTextBox>(chat, "richTextBox1").Text;
     }
 
-    static string ReceivedFile(FormChat chat)
+    static T Field<T>(FormChat chat, string name)
     {
-        return (string)typeof(FormChat).GetField("file", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
+        return (T)typeof(FormChat).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
     }
 
-    static FileDialog Dialog(FormChat chat, string name)
+    static string ReceivedFile(FormChat chat)
     {
-        return (FileDialog)typeof(FormChat).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
+        return Field<string>(chat, "file");
     }
 
     /// <summary>
@@ -160,8 +160,8 @@ public class ChatTests
         string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
         string from = Path.Combine(folder, "sent"), to = Path.Combine(folder, "received");
         File.WriteAllBytes(from, sent);
-        Dialog(alice, "openFileDialog1").FileName = from;
-        Dialog(bob, "saveFileDialog1").FileName = to;
+        Field<FileDialog>(alice, "openFileDialog1").FileName = from;
+        Field<FileDialog>(bob, "saveFileDialog1").FileName = to;
         System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
         answer.Tick += delegate
         {
