@@ -51,7 +51,7 @@ namespace WindowsFormsApplication1
             this.bSend.TabIndex = 0;
             this.bSend.Text = "Send";
             this.bSend.UseVisualStyleBackColor = true;
-            this.bSend.Click += new System.EventHandler(this.button1_Click);
+            this.bSend.Click += new System.EventHandler(this.bSend_Click);
             // 
             // richTextBox1
             // 
@@ -81,7 +81,7 @@ namespace WindowsFormsApplication1
             this.button1.TabIndex = 3;
             this.button1.Text = "send file";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // textBox2
             // 

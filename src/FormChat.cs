@@ -43,7 +43,7 @@ namespace WindowsFormsApplication1
             clientTimer.Start();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void bSend_Click(object sender, EventArgs e)
         {
             s39Dll._clearbuffer(localBuffer);
             s39Dll._writeint(SEND_MESSAGE, localBuffer);
@@ -139,7 +139,7 @@ namespace WindowsFormsApplication1
             s39Dll._sendmessage(server, ip, Convert.ToDouble(port), localBuffer);
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {

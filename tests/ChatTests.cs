@@ -81,7 +81,7 @@ public class ChatTests
     }
 
     /// <summary>
-    /// Sends one file part in the layout FormChat.button1_Click_1 writes, without its file dialog.
+    /// Sends one file part in the layout FormChat.button1_Click writes, without its file dialog.
     /// </summary>
     static void SendFilePart(FormChat chat, string to, char fill)
     {
