@@ -84,9 +84,8 @@ namespace WindowsFormsApplication1
         {
 
             // The tag must be read first. Every later read follows the sender's write order.
-            double read1 = s39Dll._readint(bufferId);
             string message;
-            switch ((int)read1)
+            switch ((int)s39Dll._readint(bufferId))
             {
                 case FormChat.SEND_MESSAGE:
                     message = s39Dll._readstring(bufferId);
