@@ -99,7 +99,7 @@ namespace WindowsFormsApplication1
                 // calls. Parts accumulate in file across ticks until CLIENT_ENDFILE arrives, which
                 // saves them cut to the file's length it carries, without the last part's padding.
                 case CLIENT_GET_FILE_PART:
-                    char[] arq = new char[10024];
+                    char[] arq = new char[10000];
                     for (int i = 0; i < 10000; i++)
                     {
                         arq[i] = (char)s39Dll._readbyte(bufferId);
@@ -142,7 +142,7 @@ namespace WindowsFormsApplication1
         {
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                byte[] arq = new byte[10001];
+                byte[] arq = new byte[10000];
                 int count = 0;
                 FileStream read = File.OpenRead(openFileDialog1.FileName);
                 while (read.Position < read.Length)
